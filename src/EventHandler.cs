@@ -462,6 +462,7 @@ public class EventHandler : MonoBehaviour {
 	/// <param name="decrease">Decrease.</param>
 	public void healthDecrease(float decrease) {
 		isPlayerHit = true;
+		playerController.hitTime = Time.time;
 		newHealthValue = updateHealth(decrease, 0);
 		Invoke("isPlayerHitFalse", 0.5f);
 

@@ -64,6 +64,7 @@ public class HoneyCombController : MonoBehaviour {
 								if (honeyCombTransform.localScale.x <= 0.1f) {
 										giveExperience ();
 										isEaten = true;
+										eatInProgress = false;
 								}
 						} else {
 								if (honeyCombTransform.localScale.x < 1f) {

@@ -1,0 +1,9 @@
+/// <summary>
+/// Hands the game's design events to the analytics service.
+/// </summary>
+public class GAManager : SingeltonBase<GAManager> {
+
+	public void LogDesignEvent(string eventName) {
+		AnalyticsService.DesignEvent(eventName);
+	}
+}
