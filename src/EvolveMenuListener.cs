@@ -29,8 +29,8 @@ public class EvolveMenuListener : MonoBehaviour
 		Constants.AttackAddPrice = 500;
 		Constants.EnergyAddPrice = 500;
 		
-		// Adds 50*(i-1) for each filled bar, a triangular series: with 3 bars the price is 500 + 0
-		// + 50 + 100 = 650.
+		// Adds 50*(i-1) for each filled bar, a triangular series: with 3 bars the stored price is 500
+		// + 0 + 50 + 100 = 650, and the labels show what a click checks and charges, 650 + 100 = 750.
 		for(int i = 1; i <= UserPrefs.HealthBarCounter; i++)
 		{
 			Constants.HealthAddPrice += 50 * (i - 1);
@@ -44,9 +44,9 @@ public class EvolveMenuListener : MonoBehaviour
 			Constants.EnergyAddPrice += 50 *  (i - 1);
 		}
 		
-		healthLabel.GetComponent<UILabel>().text = (Constants.HealthAddPrice).ToString();
-		AttackLabel.GetComponent<UILabel>().text = (Constants.AttackAddPrice).ToString();
-		EnergyLabel.GetComponent<UILabel>().text = (Constants.EnergyAddPrice).ToString();
+		healthLabel.GetComponent<UILabel>().text = (Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1)).ToString();
+		AttackLabel.GetComponent<UILabel>().text = (Constants.AttackAddPrice + 50 * (UserPrefs.AttackBarCounter - 1)).ToString();
+		EnergyLabel.GetComponent<UILabel>().text = (Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1)).ToString();
 		
 		// Only the attack button repaints the bars for all three stats, so this work runs once per
 		// screen rather than once per button.
@@ -191,14 +191,12 @@ public class EvolveMenuListener : MonoBehaviour
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 			if(((UserPrefs.totalCoins)) >= (Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1)) && UserPrefs.EnergyBarCounter < 10)
 			{
-				// Unlike attack, the charge below still adds 50*(counter-1) after the stored price
-				// has been raised.
 				Constants.EnergyAddPrice += 50 * (UserPrefs.EnergyBarCounter - 1);
 				SingeltonBase<GAManager>.Instance.LogDesignEvent("Evolve::Upgrade::Energy");
 				upgradeEffectPosition = new Vector3(transform.position.x + 0.5f, transform.position.y - 0.002f, transform.position.z - 0.05f);
 				Instantiate(upgradeEffect, upgradeEffectPosition, transform.rotation);
 				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UPGRADESOUND);
-				UserPrefs.totalCoins -= Constants.EnergyAddPrice +  50 * (UserPrefs.EnergyBarCounter - 1);
+				UserPrefs.totalCoins -= Constants.EnergyAddPrice;
 				UserPrefs.EnergyBarCounter += 1;
 				UserPrefs.Save();
 
@@ -258,11 +256,7 @@ public class EvolveMenuListener : MonoBehaviour
 				Constants.HealthAddPrice += 50 * (UserPrefs.HealthBarCounter - 1);
 				SingeltonBase<GAManager>.Instance.LogDesignEvent("Evolve::Upgrade::Health");
 			
-				// The label is set before the counter increments, so it reflects the pre-purchase
-				// counter.
-				healthLabel.GetComponent<UILabel>().text = ((Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))).ToString();	
-			
-				UserPrefs.totalCoins -= Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1);
+				UserPrefs.totalCoins -= Constants.HealthAddPrice;
 				UserPrefs.HealthBarCounter += 1;				
 				UserPrefs.Save();
 		
@@ -271,8 +265,7 @@ public class EvolveMenuListener : MonoBehaviour
 				GameObject barIndex = GameObject.Find(bar);
 				barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 
-				// Refreshes the energy label, not the health label.
-				EnergyLabel.GetComponent<UILabel>().text = ((Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1))).ToString();		
+				healthLabel.GetComponent<UILabel>().text = ((Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))).ToString();		
 				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
 			}
 			else if(((UserPrefs.totalCoins)) < Constants.HealthAddPrice)
