@@ -158,8 +158,9 @@ public static class Scenes
 		prey.AddComponent<Animator>();
 		prey.AddComponent<CharacterController>();
 		prey.AddComponent<Type3NPCAnimalController>();
-		Make("AnimalHealthSlider", Make("AnimalHealth", prey, position: new Vector3(0, 2, 0))).AddComponent<UISlider>();
-		prey.transform.Find("AnimalHealth").gameObject.AddComponent<UIPanel>();
+		GameObject healthBar = Make("AnimalHealth", prey, position: new Vector3(0, 2, 0));
+		healthBar.AddComponent<UIPanel>();
+		Make("AnimalHealthSlider", healthBar).AddComponent<UISlider>();
 	}
 
 	private static T Placed<T>(string name, Vector3 position) where T : MonoBehaviour

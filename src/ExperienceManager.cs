@@ -8,6 +8,11 @@ public class ExperienceManager : MonoBehaviour {
 
 	public static int currentQuest;
 
+	// Shows the saved XP on the HUD at load.
+	void Start () {
+		saveExp(0);
+	}
+
 	public void loadQuest() {
 		currentQuest = PlayerPrefs.GetInt("currentQuest");
 	}

@@ -130,6 +130,8 @@ public class GameplayTests
 	public void XpBarFollowsTheXpAndALevelUpRaisesTheSavedLevelAndRefillsTheBars()
 	{
 		using Play play = new Play(scene, ("currentExp", 50));
+		Assert.Equal(0.5f, Play.Slider("ExperienceBar"));
+		Assert.Equal("50 %", Play.Text("ExperiencePercentage"));
 		ExperienceManager experience = Play.Get<ExperienceManager>("Manager");
 		experience.saveExp(40);
 		Assert.Equal(0.9f, Play.Slider("ExperienceBar"));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text.RegularExpressions;
 using PreviewLabs;
 using UnityEngine;
 using Xunit;
@@ -74,7 +73,7 @@ public sealed class Play : IDisposable
 		return seen;
 	}
 
-	public int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
+	public int Count(string text) { return Output.Split(text).Length - 1; }
 
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 
