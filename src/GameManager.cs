@@ -23,11 +23,7 @@ public class GameManager : SingeltonBase<GameManager> {
 	}
 
 	public void ChangeState(SoundState sound) {
-		AudioSource source = GetComponent<AudioSource>();
-		if(source == null) {
-			source = gameObject.AddComponent<AudioSource>();
-		}
-		source.PlayOneShot(Resources.Load<AudioClip>("Sounds/" + sound));
+		SingeltonBase<SoundManager>.Instance.PlaySound(sound.ToString());
 	}
 
 	public void ChangeState(SoundState sound, GameState state) {
