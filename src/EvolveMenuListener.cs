@@ -145,7 +145,7 @@ public class EvolveMenuListener : MonoBehaviour
 				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
 				
 			}
-			else if(((UserPrefs.totalCoins)) < Constants.AttackAddPrice)
+			else if(((UserPrefs.totalCoins)) < Constants.AttackAddPrice + 50 * (UserPrefs.AttackBarCounter - 1))
 				{					
 					// Picks the smallest coin pack whose size covers the shortfall. A shortfall
 					// above 40000 offers no pack.
@@ -207,7 +207,7 @@ public class EvolveMenuListener : MonoBehaviour
 				EnergyLabel.GetComponent<UILabel>().text = ((Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1))).ToString();
 				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
 			}
-			else if(((UserPrefs.totalCoins)) < Constants.EnergyAddPrice)
+			else if(((UserPrefs.totalCoins)) < Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1))
 				{
 					if(Constants.EnergyAddPrice - (UserPrefs.totalCoins) <= 2500)
 					{
@@ -268,7 +268,7 @@ public class EvolveMenuListener : MonoBehaviour
 				healthLabel.GetComponent<UILabel>().text = ((Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))).ToString();		
 				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
 			}
-			else if(((UserPrefs.totalCoins)) < Constants.HealthAddPrice)
+			else if(((UserPrefs.totalCoins)) < Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))
 				{
 					if(Constants.HealthAddPrice - (UserPrefs.totalCoins) <= 2500)
 					{

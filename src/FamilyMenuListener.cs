@@ -213,8 +213,6 @@ public class FamilyMenuListener : MonoBehaviour
 				
 				UserPrefs.totalCoins -= Constants.Family1AddPrice;
 				
-				UserPrefs.Save();
-				
 				// Fills bar counter+1 before the counter increments, so the bar index matches the
 				// new level.
 				if(UserPrefs.Family1Counter < 10)
@@ -233,6 +231,7 @@ public class FamilyMenuListener : MonoBehaviour
 					family1PriceLabel.gameObject.SetActive(false);
 				}		
 				UserPrefs.Family1Counter += 1;
+				UserPrefs.Save();
 				
 				// The next price adds 25*(new counter - 1). Going from 2 to 3 levels adds 50.
 				Constants.Family1AddPrice += 25 * (UserPrefs.Family1Counter - 1);
@@ -328,8 +327,6 @@ public class FamilyMenuListener : MonoBehaviour
 				
 				UserPrefs.totalCoins -= Constants.Family2AddPrice;
 				
-				UserPrefs.Save();
-				
 				if(UserPrefs.Family2Counter < 10)
 				{
 					string bar = "Family2bar_" + (UserPrefs.Family2Counter + 1);
@@ -347,6 +344,7 @@ public class FamilyMenuListener : MonoBehaviour
 				// The increment must follow the bar fill and the cap check above, which both use
 				// the old counter.
 				UserPrefs.Family2Counter += 1;
+				UserPrefs.Save();
 				
 				Constants.Family2AddPrice += 25 * (UserPrefs.Family2Counter - 1);
 				family2PriceLabel.GetComponent<UILabel>().text = (Constants.Family2AddPrice).ToString();

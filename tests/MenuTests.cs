@@ -55,11 +55,20 @@ public class MenuTests
 	[Fact]
 	public void EvolveOffersTheCoinPackThatCoversTheShortfall()
 	{
-		using Play play = new Play(scene, ("totalCoins", 100));
-		play.Do("click btnHealthPurchase");
-		Assert.Contains("store: " + Constants.PACKAGE_1 + " unpaid", play.Output);
-		Assert.Equal(100, UserPrefs.totalCoins);
-		Assert.Equal("bar-empty", Play.Get<UISprite>("Healthbar_1").spriteName);
+		using (Play play = new Play(scene, ("totalCoins", 100)))
+		{
+			play.Do("click btnHealthPurchase");
+			Assert.Contains("store: " + Constants.PACKAGE_1 + " unpaid", play.Output);
+			Assert.Equal(100, UserPrefs.totalCoins);
+			Assert.Equal("bar-empty", Play.Get<UISprite>("Healthbar_1").spriteName);
+		}
+		// Between the stored price (650) and the price shown and checked (750).
+		using (Play play = new Play(scene, ("totalCoins", 700), ("AttackBarCounter", 3)))
+		{
+			play.Do("click btnAttacKPurchase");
+			Assert.Contains("store: " + Constants.PACKAGE_1 + " unpaid", play.Output);
+			Assert.Equal(700, UserPrefs.totalCoins);
+		}
 	}
 
 	[Fact]
@@ -100,6 +109,7 @@ public class MenuTests
 		Assert.Equal(25, UserPrefs.totalCoins);
 		Assert.Equal("bar-fill", Play.Get<UISprite>("Family1bar_2").spriteName);
 		Assert.Equal("125", Play.Text("Family1Price"));
+		Assert.Contains("Family1Counter=2", File.ReadAllText("PlayerPrefs.txt"));
 		play.Do("click btnFamily1Purchase");
 		Assert.Contains("store: " + Constants.PACKAGE_1 + " unpaid", play.Output);
 		Assert.Equal(25, UserPrefs.totalCoins);
