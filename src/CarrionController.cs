@@ -94,6 +94,9 @@ public class CarrionController : MonoBehaviour {
 			experienceManager.saveExp(6);
 			QuestManager questManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>();
 			questManager.updateQuest("Carrion");
+			// No trigger exit follows the removal, so the eat button is hidden here.
+			eatButtonCollider.enabled = false;
+			eatButtonPanel.alpha = 0;
 			Destroy(gameObject);
 		}
 	}

@@ -153,8 +153,8 @@ public class EventHandler : MonoBehaviour {
 		healthCheck();
 		eatProgress();
 		// While the attack button is held, an attack repeats every 1.4 seconds and each one spends
-		// 5 energy.
-		if(isRepeatAttack && Time.time > attackTimeStamp + attackInterval) {
+		// 5 energy, as long as 5 energy is left.
+		if(isRepeatAttack && Time.time > attackTimeStamp + attackInterval && playerUpdatedEnergy - attackEnergy >= 0) {
 			newEnergyValue = updateEnergy(attackEnergy, false);
 			playerController.playerAttack();
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.PLAYERATTACKSOUND);
@@ -464,7 +464,9 @@ public class EventHandler : MonoBehaviour {
 		isPlayerHit = true;
 		playerController.hitTime = Time.time;
 		newHealthValue = updateHealth(decrease, 0);
-		Invoke("isPlayerHitFalse", 0.5f);
+		// The hit lasts as long as a full bar takes to slide down, so the bar reaches the new value.
+		CancelInvoke("isPlayerHitFalse");
+		Invoke("isPlayerHitFalse", 1 / healthBarReduceSpeed);
 
 	}
 

@@ -52,8 +52,8 @@ public class EvolveMenuListener : MonoBehaviour
 		// screen rather than once per button.
 		if(gameObject.name.Equals("btnAttacKPurchase"))
 		{			
-			// At 9 or more bars the button is hidden and made unclickable.
-			if(UserPrefs.AttackBarCounter >= 9)
+			// At 10 bars the button is hidden and made unclickable.
+			if(UserPrefs.AttackBarCounter >= 10)
 			{	
 				transform.FindChild("Background").gameObject.SetActive(false);
 				collider.enabled = false;
@@ -84,7 +84,7 @@ public class EvolveMenuListener : MonoBehaviour
 		
 		if(gameObject.name.Equals("btnEnergyPurchase"))
 		{			
-			if(UserPrefs.EnergyBarCounter >= 9)
+			if(UserPrefs.EnergyBarCounter >= 10)
 			{	
 				transform.FindChild("Background").gameObject.SetActive(false);
 				collider.enabled = false;
@@ -94,7 +94,7 @@ public class EvolveMenuListener : MonoBehaviour
 		
 		if(gameObject.name.Equals("btnHealthPurchase"))
 		{			
-			if(UserPrefs.HealthBarCounter >= 9)
+			if(UserPrefs.HealthBarCounter >= 10)
 			{
 				transform.FindChild("Background").gameObject.SetActive(false);
 				collider.enabled = false;

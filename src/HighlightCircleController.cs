@@ -19,10 +19,10 @@ public class HighlightCircleController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if(player == null) {
+			player = GameObject.FindWithTag("Player");
+		}
 		if(Vector3.Distance(transform.position, player.transform.position) < detectionRange) {
-			if(player == null) {
-				player = GameObject.FindWithTag("Player");
-			}
 			if(!meshRenderer.enabled) {
 				meshRenderer.enabled = true;
 			}

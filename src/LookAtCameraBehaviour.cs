@@ -9,11 +9,11 @@ public class LookAtCameraBehaviour : MonoBehaviour
 
     private void Update()
     {
-        // Camera.current can be null outside camera rendering, so the turn is skipped then.
-        if (Camera.current == null)
+        // Camera.main is null when no enabled camera is tagged MainCamera, so the turn is skipped then.
+        if (Camera.main == null)
             return;
 
         // Keeps this object's own height so it turns only about the vertical axis without tilting.
-        transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
     }
 }

@@ -289,7 +289,7 @@ public class Type3NPCAnimalController : MonoBehaviour
 	private void death()
 	{
 		EventHandler component = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-		// Pays 25 coins on each call that gets here, including hits landing after death.
+		// Pays 25 coins for the kill; getHit calls this only while the animal is alive.
 		component.SetExtraScore("+" + 25.ToString() + "$");
 		UserPrefs.totalCoins += 25;
 		// The quest updates only on the first kill, because isDead is set just after.
@@ -340,14 +340,15 @@ public class Type3NPCAnimalController : MonoBehaviour
 		}
 		// Death fires once the child health slider is below 0.02, so a sliver of health already
 		// counts as dead.
-		if (GetComponentInChildren<UISlider>().sliderValue < 0.02f)
+		if (!isDead && GetComponentInChildren<UISlider>().sliderValue < 0.02f)
 		{
 			death();
 			index = animalObject.name.IndexOf(removeString);
 			// Strips "(Clone)" from the instance name, e.g. "Hare(Clone)" becomes "Hare".
 			string text = ((index >= 0) ? animalObject.name.Remove(index, removeString.Length) : animalObject.name);
-			// expDelivered lets each animal give its kill XP only once: Hare 8, Rat 3, Sheep 12.
-			if (text.Equals("Hare") && !expDelivered)
+			// expDelivered lets each animal give its kill XP only once: Hare 8, Rat 3, Sheep 12. As
+			// when fleeing, a name holding neither Rat nor Sheep counts as a Hare.
+			if (!text.Contains("Rat") && !text.Contains("Sheep") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();
@@ -356,7 +357,7 @@ public class Type3NPCAnimalController : MonoBehaviour
 				EventHandler component = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
 				component.SetExtraXP("+" + 8 + "XP");
 			}
-			else if (text.Equals("Rat") && !expDelivered)
+			else if (text.Contains("Rat") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();
@@ -365,7 +366,7 @@ public class Type3NPCAnimalController : MonoBehaviour
 				EventHandler component2 = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
 				component2.SetExtraXP("+" + 3 + "XP");
 			}
-			else if (text.Equals("Sheep") && !expDelivered)
+			else if (text.Contains("Sheep") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();

@@ -22,6 +22,9 @@ public class fadeOutText : MonoBehaviour {
 	
 	void Update ()
 	{
+		if(fadeOut) {
+			FadeOut();
+		}
 		renderer.material.color = color;
 
 	}

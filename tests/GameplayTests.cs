@@ -18,6 +18,9 @@ public class GameplayTests
 		Assert.InRange(Play.Slider("HealthBar"), 0.89f, 0.9f);
 		play.Do("frames 40");
 		Assert.True(Play.Slider("HealthBar") > 0.9f);
+		// A lethal hit soon after another slides the bar down to the end.
+		play.Do("send Attack1 healthDecrease 17", "frames 100", "send Attack1 healthDecrease 170", "frames 125");
+		Assert.True(Play.Get<Animator>("Player").GetBool("IsDeath"));
 	}
 
 	[Fact]
@@ -36,10 +39,9 @@ public class GameplayTests
 	public void LowHealthBlinksTheHealthPanelWarnsAndFlashesTheScreen()
 	{
 		using Play play = new Play(scene);
-		play.Do("send Attack1 healthDecrease 85", "frames 240");
-		Assert.Equal(0, play.Count("PLAYERHEALTHDOWNSOUND"));
+		play.Do("send Attack1 healthDecrease 85", "frames 110");
+		Assert.InRange(Play.Slider("HealthBar"), 0.14f, 0.16f);
 		var panel = play.Watch(60, () => Play.Panel("HealthPanel"));
-		Assert.InRange(Play.Slider("HealthBar"), 0.15f, 0.2f);
 		Assert.Contains(0.5f, panel);
 		Assert.Contains(1f, panel);
 		Assert.Contains("sound: PLAYERHEALTHDOWNSOUND", play.Output);
@@ -56,6 +58,9 @@ public class GameplayTests
 		Assert.InRange(Play.Slider("EnergyBar"), 0.95f, 0.958f);
 		play.Do("press Attack1", "frames 150", "release Attack1", "frames 150");
 		Assert.Equal(3, play.Count("sound: PLAYERATTACKSOUND"));
+		// Held until the energy runs low: the attacks wait for 5 energy, so none is spent that is not there.
+		play.Do("press Attack1", "frames 5000", "release Attack1", "frames 100");
+		Assert.True(Play.Slider("EnergyBar") > 0.05f);
 	}
 
 	[Fact]
@@ -187,6 +192,13 @@ public class GameplayTests
 		Assert.Equal("+12XP", Play.Text("XPWon"));
 		Assert.Equal(12, PlayerPrefs.GetInt("currentExp"));
 		Assert.Equal("1 / 1", Play.Text("TargetCount2"));
+		// A companion's hit on the body pays nothing more.
+		Play.Get<Type3NPCAnimalController>("Sheep").getHit(1, 1);
+		Assert.Equal(25, UserPrefs.totalCoins);
+		// A numbered copy counts as a Hare.
+		Play.Find("Hare").name = "Hare (1)";
+		play.Hit("Hare (1)", 3);
+		Assert.Equal(20, PlayerPrefs.GetInt("currentExp"));
 	}
 
 	[Fact]
@@ -441,11 +453,11 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void EachFadeOutLowersTheTextAlphaByOneHundredth()
+	public void TextFadesOutByOneHundredthEachFrameAndEachFadeOut()
 	{
 		using Play play = new Play(scene);
-		play.Do("send FadingText FadeOut", "send FadingText FadeOut", "send FadingText FadeOut", "frames 1");
-		Assert.Equal(0.97f, Play.Get<Renderer>("FadingText").material.color.a, 4);
+		play.Do("send FadingText FadeOut", "send FadingText FadeOut", "frames 1");
+		Assert.Equal(0.96f, Play.Get<Renderer>("FadingText").material.color.a, 4);
 	}
 
 	[Fact]

@@ -75,11 +75,15 @@ public class MenuTests
 	public void AFullEvolveStatHidesItsButton()
 	{
 		using Play play = new Play(scene, ("totalCoins", 5000), ("EnergyBarCounter", 9));
+		Assert.Equal("2700", Play.Text("EnergyPrice"));
+		play.Do("click btnEnergyPurchase");
+		Assert.Equal(2300, UserPrefs.totalCoins);
+		Assert.Equal("bar-fill", Play.Get<UISprite>("Energybar_10").spriteName);
 		Assert.Null(Play.Find("btnEnergyPurchase/Background"));
 		Assert.Null(Play.Find("EnergyPrice"));
 		play.Do("click btnEnergyPurchase");
 		Assert.Contains("btnEnergyPurchase cannot be touched", play.Output);
-		Assert.Equal(5000, UserPrefs.totalCoins);
+		Assert.Equal(2300, UserPrefs.totalCoins);
 	}
 
 	[Theory]

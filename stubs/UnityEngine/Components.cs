@@ -8,8 +8,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		// The enabled camera while a frame runs, else null.
-		public static Camera current { get; internal set; }
+		// The first enabled camera tagged MainCamera, else null.
+		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); } }
 	}
 
 	public class Material : Object

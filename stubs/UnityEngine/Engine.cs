@@ -94,15 +94,21 @@ namespace UnityEngine
 			public int frame;
 			public Object owner;
 			public Action action;
+			public string method;
 		}
 
 		private static readonly List<Pending> pending = new List<Pending>();
 		private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static int frameCount;
 
-		internal static void Schedule(float delay, int frame, Object owner, Action action)
+		internal static void Schedule(float delay, int frame, Object owner, Action action, string method = null)
 		{
-			pending.Add(new Pending { due = Time.time + delay, frame = frame, owner = owner, action = action });
+			pending.Add(new Pending { due = Time.time + delay, frame = frame, owner = owner, action = action, method = method });
+		}
+
+		internal static void Cancel(Object owner, string method)
+		{
+			pending.RemoveAll(p => p.owner == owner && p.method == method);
 		}
 
 		// Calls the named method with these arguments if the behaviour's class has it; an exception is logged, as in Unity.
@@ -152,7 +158,6 @@ namespace UnityEngine
 					Call(b, "Start", new object[0]);
 				}
 			}
-			Camera.current = Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled);
 			foreach (string message in new[] { "FixedUpdate", "Update", "LateUpdate" })
 			{
 				if (message == "FixedUpdate" && Time.timeScale == 0)
@@ -163,11 +168,10 @@ namespace UnityEngine
 						Call(b, message, new object[0]);
 				}
 			}
-			Camera.current = null;
 			foreach (Pending p in pending.Where(p => p.due <= Time.time && p.frame <= frameCount).OrderBy(p => p.due).ToArray())
 			{
-				pending.Remove(p);
-				if (p.owner != null)
+				// One that an earlier action cancelled is gone from the list.
+				if (pending.Remove(p) && p.owner != null)
 					p.action();
 			}
 			Input.ClearTouches();

@@ -188,8 +188,10 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			EngineLoop.Schedule(time, EngineLoop.frameCount, this, () => EngineLoop.Call(this, methodName, new object[0]));
+			EngineLoop.Schedule(time, EngineLoop.frameCount, this, () => EngineLoop.Call(this, methodName, new object[0]), methodName);
 		}
+
+		public void CancelInvoke(string methodName) { EngineLoop.Cancel(this, methodName); }
 
 		// Runs at once up to the first yield, then resumes after each WaitForSeconds, or on the next frame for null.
 		public void StartCoroutine(IEnumerator routine)
