@@ -74,8 +74,8 @@ public class Type3NPCAnimalController : MonoBehaviour
 	private void Start()
 	{
 		healthManager = GameObject.FindWithTag("Manager").GetComponent<HealthManager>();
-		animalObject = base.gameObject;
-		animalTransform = base.transform;
+		animalObject = gameObject;
+		animalTransform = transform;
 		removeString = "(Clone)";
 		animalAnim = GetComponent<Animator>();
 		animalController = GetComponent<CharacterController>();
@@ -195,9 +195,9 @@ public class Type3NPCAnimalController : MonoBehaviour
 		{
 			runAnimation();
 		}
-		Vector3 vector = base.transform.TransformDirection(Vector3.forward);
+		Vector3 forward = transform.TransformDirection(Vector3.forward);
 		// Only obstacles within 20 units straight ahead count; a clear ray resets isBoundary.
-		if (Physics.Raycast(animalTransform.position, vector, out hit, 20f))
+		if (Physics.Raycast(animalTransform.position, forward, out hit, 20f))
 		{
 			angleDifference = EulerAnglesBetween(player.transform.rotation, animalTransform.rotation);
 			// Turns away at 40 degrees per second, its direction set by the sign of the yaw gap to
@@ -206,11 +206,11 @@ public class Type3NPCAnimalController : MonoBehaviour
 			{
 				if (angleDifference.y > 0f)
 				{
-					base.transform.Rotate(0f, Time.deltaTime * 40f, 0f);
+					transform.Rotate(0f, Time.deltaTime * 40f, 0f);
 				}
 				else if (angleDifference.y < 0f)
 				{
-					base.transform.Rotate(0f, Time.deltaTime * -40f, 0f);
+					transform.Rotate(0f, Time.deltaTime * -40f, 0f);
 				}
 				isBoundary = true;
 			}
@@ -239,15 +239,15 @@ public class Type3NPCAnimalController : MonoBehaviour
 		{
 			if (animalObject.name.Contains("Rat"))
 			{
-				animalController.Move(vector.normalized * Constants.updatedRatSpeed * Time.deltaTime);
+				animalController.Move(forward.normalized * Constants.updatedRatSpeed * Time.deltaTime);
 			}
 			else if (animalObject.name.Contains("Sheep"))
 			{
-				animalController.Move(vector.normalized * Constants.updatedSheepSpeed * Time.deltaTime);
+				animalController.Move(forward.normalized * Constants.updatedSheepSpeed * Time.deltaTime);
 			}
 			else
 			{
-				animalController.Move(vector.normalized * Constants.updatedHareSpeed * Time.deltaTime);
+				animalController.Move(forward.normalized * Constants.updatedHareSpeed * Time.deltaTime);
 			}
 		}
 		else if (animalObject.name.Contains("Rat"))
@@ -288,15 +288,13 @@ public class Type3NPCAnimalController : MonoBehaviour
 
 	private void death()
 	{
-		EventHandler component = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
 		// Pays 25 coins for the kill; getHit calls this only while the animal is alive.
-		component.SetExtraScore("+" + 25.ToString() + "$");
-		UserPrefs.totalCoins += 25;
+		GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>().SetExtraScore("+" + Constants.type3KillCoins + "$");
+		UserPrefs.totalCoins += Constants.type3KillCoins;
 		// The quest updates only on the first kill, because isDead is set just after.
 		if (!isDead)
 		{
-			QuestManager component2 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>();
-			component2.updateQuest(animalObject.name);
+			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>().updateQuest(animalObject.name);
 		}
 		isDead = true;
 		GameObject.FindWithTag("Manager").GetComponent<HealthManager>().hideHealthBar(animalTransform);
@@ -317,11 +315,11 @@ public class Type3NPCAnimalController : MonoBehaviour
 		// body.
 		if (!isEaten)
 		{
-			EventHandler component = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-			component.SetExtraScore("+" + 5.ToString() + "$");
-			UserPrefs.totalCoins += 5;
-			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(2);
-			component.SetExtraXP("+" + 2.ToString() + "XP");
+			EventHandler eventHandler = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
+			eventHandler.SetExtraScore("+" + Constants.type3EatCoins + "$");
+			UserPrefs.totalCoins += Constants.type3EatCoins;
+			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.type3EatXP);
+			eventHandler.SetExtraXP("+" + Constants.type3EatXP + "XP");
 			isEaten = true;
 			GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().saveAnimalTransform(toSpawnObject);
 			GameObject.FindWithTag("Manager").GetComponent<HealthManager>().killenemy(animalObject);
@@ -345,35 +343,32 @@ public class Type3NPCAnimalController : MonoBehaviour
 			death();
 			index = animalObject.name.IndexOf(removeString);
 			// Strips "(Clone)" from the instance name, e.g. "Hare(Clone)" becomes "Hare".
-			string text = ((index >= 0) ? animalObject.name.Remove(index, removeString.Length) : animalObject.name);
+			string animalName = index >= 0 ? animalObject.name.Remove(index, removeString.Length) : animalObject.name;
 			// expDelivered lets each animal give its kill XP only once: Hare 8, Rat 3, Sheep 12. As
 			// when fleeing, a name holding neither Rat nor Sheep counts as a Hare.
-			if (!text.Contains("Rat") && !text.Contains("Sheep") && !expDelivered)
+			if (!animalName.Contains("Rat") && !animalName.Contains("Sheep") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();
 				toSpawnObject.animalID = 10;
-				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(8);
-				EventHandler component = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-				component.SetExtraXP("+" + 8 + "XP");
+				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.hareExp);
+				GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>().SetExtraXP("+" + Constants.hareExp + "XP");
 			}
-			else if (text.Contains("Rat") && !expDelivered)
+			else if (animalName.Contains("Rat") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();
 				toSpawnObject.animalID = 11;
-				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(3);
-				EventHandler component2 = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-				component2.SetExtraXP("+" + 3 + "XP");
+				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.ratExp);
+				GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>().SetExtraXP("+" + Constants.ratExp + "XP");
 			}
-			else if (text.Contains("Sheep") && !expDelivered)
+			else if (animalName.Contains("Sheep") && !expDelivered)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO();
 				toSpawnObject.animalID = 15;
-				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(12);
-				EventHandler component3 = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-				component3.SetExtraXP("+" + 12 + "XP");
+				GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.sheepExp);
+				GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>().SetExtraXP("+" + Constants.sheepExp + "XP");
 			}
 			// The respawn record stores the position recorded while fleeing, not where the body
 			// fell.
@@ -431,9 +426,9 @@ public class Type3NPCAnimalController : MonoBehaviour
 		// until setSoundState clears it.
 		hasPlayedSound = true;
 		string existingString = "(Clone)";
-		int num = gameObjectName.IndexOf(existingString);
-		string text = ((num >= 0) ? gameObjectName.Remove(num, existingString.Length) : gameObjectName);
-		switch (text)
+		int cloneIndex = gameObjectName.IndexOf(existingString);
+		string animalName = cloneIndex >= 0 ? gameObjectName.Remove(cloneIndex, existingString.Length) : gameObjectName;
+		switch (animalName)
 		{
 		case "Rat":
 			SingeltonBase<SoundManager>.Instance.PlayPreySound(9);
