@@ -91,9 +91,8 @@ public class CarrionController : MonoBehaviour {
 		// before Destroy takes effect at the end of the frame.
 		if(!isEaten) {
 			isEaten = true;
-			experienceManager.saveExp(6);
-			QuestManager questManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>();
-			questManager.updateQuest("Carrion");
+			experienceManager.saveExp(Constants.carrionExp);
+			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>().updateQuest(Constants.Carrion);
 			// No trigger exit follows the removal, so the eat button is hidden here.
 			eatButtonCollider.enabled = false;
 			eatButtonPanel.alpha = 0;

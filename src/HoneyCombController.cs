@@ -98,26 +98,23 @@ public class HoneyCombController : MonoBehaviour {
 		// A comb named BeeHive is kept and regrows; any other comb is destroyed after it is eaten.
 		if (gameObject.name == "BeeHive")
 		{
-			QuestManager questManager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>();
-		
-			questManager.updateQuest(gameObject.name);
+			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<QuestManager>().updateQuest(gameObject.name);
 			
-			EventHandler handler = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-			UserPrefs.totalCoins += 25;
+			UserPrefs.totalCoins += Constants.honeyCombCoins;
 			
-			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(9);
-			handler.SetExtraXP("+" + 9.ToString() + "XP");
+			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.honeyCombExp);
+			GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>().SetExtraXP("+" + Constants.honeyCombExp + "XP");
 			
 			eatButtonCollider.enabled = false;
 			eatButtonPanel.alpha = 0;
 		}
 		else {
 			EventHandler handler = GameObject.FindGameObjectWithTag("Attack").GetComponent<EventHandler>();
-			handler.SetExtraScore("+" + 10.ToString() + "$");
+			handler.SetExtraScore("+" + 10 + "$");
 			UserPrefs.totalCoins += 10;
 
 			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(2);
-			handler.SetExtraXP("+" + 2.ToString() + "XP");
+			handler.SetExtraXP("+" + 2 + "XP");
 			
 			eatButtonCollider.enabled = false;
 			eatButtonPanel.alpha = 0;
