@@ -41,9 +41,9 @@ public class QuestUIListener : MonoBehaviour {
 
 		// XP grows by 10 and coins by 25 per quest; currentQuest 2 shows "Quest: 3", 30 XP and 75
 		// coins.
-		int rewardCoins = 10 * (ExperienceManager.currentQuest + 1);
+		int rewardXP = 10 * (ExperienceManager.currentQuest + 1);
 
-		lbl_reward.GetComponent<UILabel>().text = "Reward:  " + rewardCoins + " XP \nCoins:  " + (25 + 25 * ExperienceManager.currentQuest).ToString() + " coins";
+		lbl_reward.GetComponent<UILabel>().text = "Reward:  " + rewardXP + " XP \nCoins:  " + (25 + 25 * ExperienceManager.currentQuest).ToString() + " coins";
 
 		setUIComponents();
 
@@ -346,9 +346,9 @@ public class QuestUIListener : MonoBehaviour {
 		NGUITools.SetActive (panel_nextQuest,true);
 		TweenAlpha.Begin (lbl_nextQuest.GetComponent<UILabel>().gameObject , 1f, 2);
 
-		int rewardCoins = 10 * (ExperienceManager.currentQuest + 1);
+		int rewardXP = 10 * (ExperienceManager.currentQuest + 1);
 
-		lbl_reward.GetComponent<UILabel>().text = "Reward:  " + rewardCoins + " XP \nCoins:  " + (25 + 25 * ExperienceManager.currentQuest).ToString() + " coins";
+		lbl_reward.GetComponent<UILabel>().text = "Reward:  " + rewardXP + " XP \nCoins:  " + (25 + 25 * ExperienceManager.currentQuest).ToString() + " coins";
 
 		int quest = ExperienceManager.currentQuest + 1;
 		lbl_questNumber.GetComponent<UILabel>().text = "Quest: " + quest + " / " + Constants.totalQuests;
