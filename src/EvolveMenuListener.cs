@@ -21,7 +21,7 @@ public class EvolveMenuListener : MonoBehaviour
 	{
 		upgradeEffect = (GameObject)Resources.Load("Effects/UpgradeEffect");
 		
-		Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+		Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 		
 		// Start recomputes every price from the saved bar counters, so each button instance
 		// rebuilds all three prices. Base price is 500.
@@ -141,8 +141,8 @@ public class EvolveMenuListener : MonoBehaviour
 				barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 
 				// Shows the next cost using the same formula the affordability check uses.
-				AttackLabel.GetComponent<UILabel>().text = ((Constants.AttackAddPrice + 50 * (UserPrefs.AttackBarCounter - 1))).ToString();
-				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+				AttackLabel.GetComponent<UILabel>().text = (Constants.AttackAddPrice + 50 * (UserPrefs.AttackBarCounter - 1)).ToString();
+				Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 				
 			}
 			else if(((UserPrefs.totalCoins)) < Constants.AttackAddPrice + 50 * (UserPrefs.AttackBarCounter - 1))
@@ -204,8 +204,8 @@ public class EvolveMenuListener : MonoBehaviour
 				GameObject barIndex = GameObject.Find(bar);			
 				barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 
-				EnergyLabel.GetComponent<UILabel>().text = ((Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1))).ToString();
-				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+				EnergyLabel.GetComponent<UILabel>().text = (Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1)).ToString();
+				Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 			}
 			else if(((UserPrefs.totalCoins)) < Constants.EnergyAddPrice + 50 * (UserPrefs.EnergyBarCounter - 1))
 				{
@@ -265,8 +265,8 @@ public class EvolveMenuListener : MonoBehaviour
 				GameObject barIndex = GameObject.Find(bar);
 				barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 
-				healthLabel.GetComponent<UILabel>().text = ((Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))).ToString();		
-				Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+				healthLabel.GetComponent<UILabel>().text = (Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1)).ToString();		
+				Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 			}
 			else if(((UserPrefs.totalCoins)) < Constants.HealthAddPrice + 50 * (UserPrefs.HealthBarCounter - 1))
 				{
@@ -324,7 +324,7 @@ public class EvolveMenuListener : MonoBehaviour
 	/// </summary>
 	public void UpdateCoins()
 	{
-		Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+		Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 	}
 
 }

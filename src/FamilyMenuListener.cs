@@ -28,7 +28,7 @@ public class FamilyMenuListener : MonoBehaviour
 	{
 		upgradeEffect = (GameObject)Resources.Load("Effects/UpgradeEffect");
 		
-		Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+		Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 		
 		// Only the first companion's button sets up both companions' prices and panels, so this
 		// runs once per screen.
@@ -43,7 +43,7 @@ public class FamilyMenuListener : MonoBehaviour
 				family1LabelDescription.gameObject.SetActive(false);
 				family1Bars.SetActive(false);
 				
-				family1PriceLabel.GetComponent<UILabel>().text = (Constants.Family1AddPrice).ToString();				
+				family1PriceLabel.GetComponent<UILabel>().text = Constants.Family1AddPrice.ToString();				
 			}
 			else
 			{
@@ -57,7 +57,7 @@ public class FamilyMenuListener : MonoBehaviour
 				family1LabelDescription.gameObject.SetActive(true);
 				family1Bars.SetActive(true);
 				family1UnlockLabel.gameObject.SetActive(false);
-				family1PriceLabel.GetComponent<UILabel>().text = (Constants.Family1AddPrice).ToString();
+				family1PriceLabel.GetComponent<UILabel>().text = Constants.Family1AddPrice.ToString();
 				
 				for(int i = 1; i <= UserPrefs.Family1Counter; i++)
 				{
@@ -88,7 +88,7 @@ public class FamilyMenuListener : MonoBehaviour
 				family2LabelDescription.gameObject.SetActive(false);
 				family2Bars.SetActive(false);
 				
-				family2PriceLabel.GetComponent<UILabel>().text = (Constants.Family2AddPrice).ToString();
+				family2PriceLabel.GetComponent<UILabel>().text = Constants.Family2AddPrice.ToString();
 			}
 			else
 			{
@@ -100,7 +100,7 @@ public class FamilyMenuListener : MonoBehaviour
 				family2LabelDescription.gameObject.SetActive(true);
 				family2Bars.SetActive(true);
 				family2UnlockLabel.gameObject.SetActive(false);
-				family2PriceLabel.GetComponent<UILabel>().text = (Constants.Family2AddPrice).ToString();
+				family2PriceLabel.GetComponent<UILabel>().text = Constants.Family2AddPrice.ToString();
 				
 				for(int i = 1; i <= UserPrefs.Family2Counter; i++)
 				{
@@ -143,7 +143,7 @@ public class FamilyMenuListener : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+		Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 	}
 	
 	void OnClick()
@@ -182,7 +182,7 @@ public class FamilyMenuListener : MonoBehaviour
 						GameObject barIndex = GameObject.Find(bar);			
 						barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 	
-						family1PriceLabel.GetComponent<UILabel>().text = (Constants.Family1AddPrice).ToString();
+						family1PriceLabel.GetComponent<UILabel>().text = Constants.Family1AddPrice.ToString();
 					}
 					else if(Constants.Family1AddPrice <= 2500)
 					{
@@ -235,7 +235,7 @@ public class FamilyMenuListener : MonoBehaviour
 				
 				// The next price adds 25*(new counter - 1). Going from 2 to 3 levels adds 50.
 				Constants.Family1AddPrice += 25 * (UserPrefs.Family1Counter - 1);
-				family1PriceLabel.GetComponent<UILabel>().text = (Constants.Family1AddPrice).ToString();
+				family1PriceLabel.GetComponent<UILabel>().text = Constants.Family1AddPrice.ToString();
 			}
 			else if(UserPrefs.Family1Counter >= 10)
 			{
@@ -294,7 +294,7 @@ public class FamilyMenuListener : MonoBehaviour
 						barIndex.GetComponentInChildren<UISprite>().spriteName = "bar-fill";
 						
 						
-						family2PriceLabel.GetComponent<UILabel>().text = (Constants.Family2AddPrice).ToString();
+						family2PriceLabel.GetComponent<UILabel>().text = Constants.Family2AddPrice.ToString();
 
 					}
 					else if(Constants.Family2AddPrice <= 2500)
@@ -347,7 +347,7 @@ public class FamilyMenuListener : MonoBehaviour
 				UserPrefs.Save();
 				
 				Constants.Family2AddPrice += 25 * (UserPrefs.Family2Counter - 1);
-				family2PriceLabel.GetComponent<UILabel>().text = (Constants.Family2AddPrice).ToString();
+				family2PriceLabel.GetComponent<UILabel>().text = Constants.Family2AddPrice.ToString();
 			}
 			else if(UserPrefs.Family2Counter >= 10)
 			{
@@ -388,7 +388,7 @@ public class FamilyMenuListener : MonoBehaviour
 	
 	public void UpdateCoins()
 	{
-		Coins.GetComponent<UILabel>().text = ((UserPrefs.totalCoins)).ToString();
+		Coins.GetComponent<UILabel>().text = UserPrefs.totalCoins.ToString();
 	}
 
 }
