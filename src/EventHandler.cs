@@ -233,7 +233,7 @@ public class EventHandler : MonoBehaviour {
 	{
 		CoinsWonPanel.gameObject.GetComponent<UIPanel>().alpha =1;
 		
-		CoinsWon.GetComponent<UILabel>().text = str.ToString();
+		CoinsWon.GetComponent<UILabel>().text = str;
 		
 		// The label fades out while it drifts up for 3 seconds; resetExtraScore restores its alpha
 		// and position for the next popup.
@@ -261,7 +261,7 @@ public class EventHandler : MonoBehaviour {
 	{
 		XPWonPanel.gameObject.GetComponent<UIPanel>().alpha =1;
 		
-		XPWon.GetComponent<UILabel>().text = str.ToString();
+		XPWon.GetComponent<UILabel>().text = str;
 		
 		TweenAlpha.Begin(XPWon.GetComponent<UILabel>().gameObject,1,0);
 		
